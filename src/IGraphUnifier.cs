@@ -139,7 +139,7 @@ public readonly struct NamedBinding<TType> : IEquatable<NamedBinding<TType>>, IB
 
     [Token(Token = "0x6000063")]
     [Address(RVA = "0x2CDABE889C07BC", Offset = "0x0", VA = "0x2CDAC0089C07BC", Slot = "5")]
-    private bool IsSameBinding(in NamedBinding<TType> other)
+    bool IBinding<NamedBinding<TType>>.IsSameBinding(in NamedBinding<TType> other)
     {
         var i = default(bool);
         return i;

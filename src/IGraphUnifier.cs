@@ -35,7 +35,7 @@ public readonly struct KindedValue<TType>
     [Address(RVA = "0x2CD7B9802CD7A0", Offset = "0x0", VA = "0x2CD7BB002CD7A0", Slot = "3")]
     public override string ToString()
     {
-        return null;
+        return this.ToTuple().ToString();
     }
 }
 
@@ -46,14 +46,14 @@ public static class KindedValueExtensions
     [Address(RVA = "0x2CD7CE889B5D8C", Offset = "0x0", VA = "0x2CD7D0089B5D8C")]
     public static KindedValue<TType> Create<TType>(TType type, IOKind kind)
     {
-        return default(KindedValue<TType>);
+        return new KindedValue<TType>(type, kind);
     }
 
     [Token(Token = "0x600005B")]
     [Address(RVA = "0x89B5D82802CD81B", Offset = "0x0", VA = "0x89B5D84002CD81B")]
     public static ValueTuple<TType, IOKind> ToTuple<TType>(this in KindedValue<TType> value)
     {
-        return default(ValueTuple<TType, IOKind>);
+        return (value.Value, value.Kind);
     }
 
     /// <summary>
@@ -102,7 +102,7 @@ public readonly struct NamedBinding<TType> : IEquatable<NamedBinding<TType>>, IB
     [Address(RVA = "0x89B5D8A802CD8CB", Offset = "0x0", VA = "0x89B5D8C002CD8CB")]
     public bool IsEqualTo(in NamedBinding<TType> other)
     {
-        var i = default(bool);
+        var i = Name == other.Name && EqualityComparer<TType>.Default.Equals(Value, other.Value);
         return i;
     }
 
@@ -110,7 +110,7 @@ public readonly struct NamedBinding<TType> : IEquatable<NamedBinding<TType>>, IB
     [Address(RVA = "0x2CD8F9802CD8E0", Offset = "0x0", VA = "0x2CD8FB002CD8E0", Slot = "4")]
     public bool Equals(NamedBinding<TType> other)
     {
-        var i = default(bool);
+        var i = IsEqualTo(other);
         return i;
     }
 
@@ -118,7 +118,7 @@ public readonly struct NamedBinding<TType> : IEquatable<NamedBinding<TType>>, IB
     [Address(RVA = "0x2CD9BE889B5D8C", Offset = "0x0", VA = "0x2CD9C0089B5D8C", Slot = "0")]
     public override bool Equals(object other)
     {
-        var i = default(bool);
+        var i = other is NamedBinding<TType> binding && IsEqualTo(binding);
         return i;
     }
 
@@ -126,7 +126,7 @@ public readonly struct NamedBinding<TType> : IEquatable<NamedBinding<TType>>, IB
     [Address(RVA = "0x89B661A802CDA0A", Offset = "0x0", VA = "0x89B661C002CDA0A", Slot = "2")]
     public override int GetHashCode()
     {
-        var i = default(int);
+        var i = HashCode.Combine(Name, Value);
         return i;
     }
 
@@ -134,14 +134,14 @@ public readonly struct NamedBinding<TType> : IEquatable<NamedBinding<TType>>, IB
     [Address(RVA = "0x2CDAB8802CDA10", Offset = "0x0", VA = "0x2CDABA002CDA10", Slot = "3")]
     public override string ToString()
     {
-        return null;
+        return this.ToTuple().ToString();
     }
 
     [Token(Token = "0x6000063")]
     [Address(RVA = "0x2CDABE889C07BC", Offset = "0x0", VA = "0x2CDAC0089C07BC", Slot = "5")]
     bool IBinding<NamedBinding<TType>>.IsSameBinding(in NamedBinding<TType> other)
     {
-        var i = default(bool);
+        var i = IsEqualTo(other);
         return i;
     }
 }
@@ -153,14 +153,14 @@ public static class NamedBindingExtensions
     [Address(RVA = "0x89B5D82802CDAF6", Offset = "0x0", VA = "0x89B5D84002CDAF6")]
     public static NamedBinding<TType> Create<TType>(string name, TType value)
     {
-        return default(NamedBinding<TType>);
+        return new NamedBinding<TType>(name, value);
     }
 
     [Token(Token = "0x6000065")]
     [Address(RVA = "0x2CDB3E802CDB00", Offset = "0x0", VA = "0x2CDB40002CDB00")]
     public static ValueTuple<string, TType> ToTuple<TType>(this in NamedBinding<TType> binding)
     {
-        return default(ValueTuple<string, TType>);
+        return (binding.Name, binding.Value);
     }
 }
 
@@ -178,23 +178,38 @@ public readonly struct NodePair<TNode>
     [FieldOffset(Offset = "0x0")]
     public readonly NodeKey<TNode> Right;
 
+    /// <summary>
+    /// Internal like the KindedValue constructor, so outside code has to go through
+    /// NodePairExtensions.Create.
+    /// </summary>
+    internal NodePair(NodeKey<TNode> left, NodeKey<TNode> right)
+    {
+        Left = left;
+        Right = right;
+    }
+
     [Token(Token = "0x6000066")]
     [Address(RVA = "0x2CDB3E889B5D84", Offset = "0x0", VA = "0x2CDB40089B5D84", Slot = "3")]
     public override string ToString()
     {
-        return null;
+        return this.ToTuple().ToString();
     }
 }
 
 [Token(Token = "0x2000012")]
 public static class NodePairExtensions
 {
+    public static NodePair<TNode> Create<TNode>(NodeKey<TNode> left, NodeKey<TNode> right)
+    {
+        return new NodePair<TNode>(left, right);
+    }
+
     [Token(Token = "0x6000067")]
     [Address(RVA = "0x89B5D8A802CDB5B", Offset = "0x0", VA = "0x89B5D8C002CDB5B")]
     public static ValueTuple<NodeKey<TNode>, NodeKey<TNode>> ToTuple<TNode>(
         this in NodePair<TNode> pair)
     {
-        return default(ValueTuple<NodeKey<TNode>, NodeKey<TNode>>);
+        return (pair.Left, pair.Right);
     }
 
     /// <summary>

@@ -102,32 +102,28 @@ public readonly struct NamedBinding<TType> : IEquatable<NamedBinding<TType>>, IB
     [Address(RVA = "0x89B5D8A802CD8CB", Offset = "0x0", VA = "0x89B5D8C002CD8CB")]
     public bool IsEqualTo(in NamedBinding<TType> other)
     {
-        var i = Name == other.Name && EqualityComparer<TType>.Default.Equals(Value, other.Value);
-        return i;
+        return Name == other.Name && EqualityComparer<TType>.Default.Equals(Value, other.Value);
     }
 
     [Token(Token = "0x600005F")]
     [Address(RVA = "0x2CD8F9802CD8E0", Offset = "0x0", VA = "0x2CD8FB002CD8E0", Slot = "4")]
     public bool Equals(NamedBinding<TType> other)
     {
-        var i = IsEqualTo(other);
-        return i;
+        return IsEqualTo(other);
     }
 
     [Token(Token = "0x6000060")]
     [Address(RVA = "0x2CD9BE889B5D8C", Offset = "0x0", VA = "0x2CD9C0089B5D8C", Slot = "0")]
     public override bool Equals(object other)
     {
-        var i = other is NamedBinding<TType> binding && IsEqualTo(binding);
-        return i;
+        return other is NamedBinding<TType> binding && IsEqualTo(binding);
     }
 
     [Token(Token = "0x6000061")]
     [Address(RVA = "0x89B661A802CDA0A", Offset = "0x0", VA = "0x89B661C002CDA0A", Slot = "2")]
     public override int GetHashCode()
     {
-        var i = HashCode.Combine(Name, Value);
-        return i;
+        return HashCode.Combine(Name, Value);
     }
 
     [Token(Token = "0x6000062")]
@@ -141,8 +137,7 @@ public readonly struct NamedBinding<TType> : IEquatable<NamedBinding<TType>>, IB
     [Address(RVA = "0x2CDABE889C07BC", Offset = "0x0", VA = "0x2CDAC0089C07BC", Slot = "5")]
     bool IBinding<NamedBinding<TType>>.IsSameBinding(in NamedBinding<TType> other)
     {
-        var i = IsEqualTo(other);
-        return i;
+        return IsEqualTo(other);
     }
 }
 

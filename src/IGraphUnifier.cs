@@ -230,7 +230,7 @@ public interface IGraphUnifier<TTerm, TOutputTerm, TOutputSubstitution, TUnifica
 {
     /// <summary>
     /// Returns by ref, so callers can read and write the slot in place. The reference is only valid
-    /// as long as the storage the implementer points it at.
+    /// as long as the storage the implementer points it at lives.
     /// </summary>
     [Token(Token = "0x6000069")]
     ref TermSlot GetSlot(TRoot root);
